@@ -103,7 +103,7 @@ namespace UnityEngine
 
 		public static bool GetKeyDown(KeyCode key)
 		{
-			return key != KeyCode.None && key == keyDown;
+			return key == keyDown;
 		}
 	}
 }
